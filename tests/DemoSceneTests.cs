@@ -131,6 +131,9 @@ public class DemoSceneTests
         Assert.Equal(400, hover.x, 2);
         Assert.InRange(hover.y, 0, 300);
         Assert.Equal(0, Graphics.drawn.Single(drawn => drawn.angle != 90).rect.x);
+        All<EnemyHealth>()[0].transform.position = new Vector3(-30, 3, -20);
+        Program.Step("");
+        Assert.Equal(2, Graphics.drawn.Count);
     }
 
     [Fact]
