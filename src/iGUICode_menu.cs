@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 using iGUI;
 
 [Serializable]
@@ -174,7 +172,7 @@ public class iGUICode_menu : MonoBehaviour
 
 	public virtual void switch1_Init(iGUISwitch caller)
 	{
-		Debug.Log(RuntimeServices.op_Addition(PlayerPrefs.GetInt("Volume"), "mrnu"));
+		Debug.Log(PlayerPrefs.GetInt("Volume") + "mrnu");
 		if (PlayerPrefs.GetInt("Volume") == 1)
 		{
 			switch1.value = true;
