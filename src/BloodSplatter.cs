@@ -24,8 +24,7 @@ public class BloodSplatter : MonoBehaviour
                 BloodSplatterPrefabSmall.localScale = new Vector3(Size, Size, Size);
                 
                 int i = Random.Range(0,SplatterMaterials.Length);
-                ContactPoint contact = new ContactPoint();
-                contact = col.contacts[0];
+                ContactPoint contact = col.contacts[0];
                 Quaternion projection = Quaternion.FromToRotation(Vector3.up, contact.normal);
                 Transform partical = Instantiate(BloodSplatterPrefabSmall, contact.point, projection) as Transform;
                 partical.renderer.material = SplatterMaterials[i];

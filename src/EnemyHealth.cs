@@ -30,12 +30,12 @@ public class EnemyHealth: MonoBehaviour
                 HP = HP - dam;
             for (int i = 0; i<= BloodAmount; i++)
             {
-                GameObject obj = (GameObject)Instantiate (BloodChunk[Random.Range(0,BloodChunk.Length)], PositionOfBlood[Random.Range(0,PositionOfBlood.Length)].transform.position, transform.rotation);
+                Instantiate (BloodChunk[Random.Range(0,BloodChunk.Length)], PositionOfBlood[Random.Range(0,PositionOfBlood.Length)].transform.position, transform.rotation);
                             
             }
             if (HP <= 1)
             {
-                Rigidbody clone = Instantiate(DeadPrefab, transform.position, transform.rotation) as Rigidbody;
+                Instantiate(DeadPrefab, transform.position, transform.rotation);
                 Destroy(gameObject);
             }
         }

@@ -14,8 +14,7 @@ public class ExampleScene : MonoBehaviour
         RadarArrows radarArrows = (RadarArrows)gameObject.GetComponent(typeof(RadarArrows));
         if (GUILayout.Button("Spawn Enemy"))
         {
-            Transform spawned = null;
-            spawned = (Transform)Instantiate(enemy, new Vector3(Random.Range(-100, 40), Random.Range(-100, 100), Random.Range(-100, 100)), Quaternion.identity);
+            Instantiate(enemy, new Vector3(Random.Range(-100, 40), Random.Range(-100, 100), Random.Range(-100, 100)), Quaternion.identity);
         }
         GUILayout.Label("Blind Spot");
         GUILayout.BeginHorizontal();

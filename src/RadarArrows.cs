@@ -97,8 +97,8 @@ public class RadarArrows : MonoBehaviour
    
     public Vector2  ProjectToEdge (float x2, float y2){
         //first we need to calculate the slope
-        float opposite = x2-((float)cam.pixelWidth/2);
-        float adjacent = y2-((float)cam.pixelHeight/2);
+        float opposite = x2-(cam.pixelWidth/2);
+        float adjacent = y2-(cam.pixelHeight/2);
         float slope = adjacent/opposite;
        
         Vector2 projectedVector = new Vector2(0,0);

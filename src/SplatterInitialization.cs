@@ -15,9 +15,8 @@ public class SplatterInitialization : MonoBehaviour
         euler.y = angle;
         rotation.eulerAngles = euler;
         transform.localRotation = rotation;
-        int alpha = 0;
         Color col = renderer.material.color;
-        col.a = alpha;
+        col.a = 0;
         renderer.material.color = col;
         fadeout = false;
         if (!SmartDestroy)
