@@ -25,10 +25,10 @@ public class Flickeringlight : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float num = Time.time * scrollSpeed;
-		renderer.material.SetTextureOffset("_Interlace", new Vector2(0, num));
-		float num2 = Mathf.Sin(Time.time) * 0.2f;
-		renderer.material.SetTextureScale("_Interlace", new Vector2(2.0f, num2 + 1.6f));
+		float offset = Time.time * scrollSpeed;
+		renderer.material.SetTextureOffset("_Interlace", new Vector2(0, offset));
+		float stretch = Mathf.Sin(Time.time) * 0.2f;
+		renderer.material.SetTextureScale("_Interlace", new Vector2(2.0f, stretch + 1.6f));
 		if (!(UnityEngine.Random.value < 0.7f))
 		{
 			flicker = UnityEngine.Random.value + flickerIntensity;
