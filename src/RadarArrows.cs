@@ -87,7 +87,7 @@ public class RadarArrows : MonoBehaviour
         float opposite = x2 - x1;
         float adjacent = y2 - y1;
         float tangent = Mathf.Atan(adjacent/opposite);
-        float angle = (tangent*180)/3.14159265358979f;
+        float angle = (tangent*180)/Mathf.PI;
         if(opposite<0)
         {
             angle+=180; 
