@@ -55,7 +55,7 @@ public class RadarArrows : MonoBehaviour
                   pos.y = pos.y*-1;
                }
                    
-               if(pos.z > 0 || (pos.z<0 && ((pos.x > 0.5f + blindSpot/2 || pos.x < 0.5f - blindSpot/2) || (pos.y < 0.5f - blindSpot/2 || pos.y > 0.5f + blindSpot/2))))
+               if(pos.z > 0 || (pos.z<0 && (pos.x > 0.5f + blindSpot/2 || pos.x < 0.5f - blindSpot/2 || pos.y < 0.5f - blindSpot/2 || pos.y > 0.5f + blindSpot/2)))
                {
                      float xLoc = pos.x*cam.pixelWidth;
                      float yLoc = cam.pixelHeight - pos.y*cam.pixelHeight;
